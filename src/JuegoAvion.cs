@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class JuegoAvion : MonoBehaviour {
+
+	void OnMouseUp()
+    {
+        Application.LoadLevel("JuegoAvion");
+
+	}
+}

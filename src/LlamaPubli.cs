@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LlamaPubli : MonoBehaviour {
+
+	public GameObject Publicidad;
+
+	void OnMouseDown () 
+	{
+		Publicidad.SetActive (true);
+	}
+	}

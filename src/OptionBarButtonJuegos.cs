@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OptionBarButtonJuegos : MonoBehaviour {
+
+    public OptionBar bar;
+
+    void OnMouseDown() {
+        bar.buttonPress();
+    }
+}

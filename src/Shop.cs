@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Shop : MonoBehaviour {
+
+	void OnMouseUp()
+	{
+		
+		Application.LoadLevel("Shop");
+		
+		
+	}
+}
