@@ -11,6 +11,7 @@ public class Room
 	public GameObject[] carrots;
 	public Animator animator;
 	public UtilityBar hunger, energy;
+	public SoundConfiguration sounds;
 	public RectTransform hungerFill, levelFill;
 	public Image hungerIcon;
 	public Text levelText, coinsText;
@@ -47,10 +48,10 @@ public class Room
 
 		GameObject sounds = new GameObject("SoundController");
 		sounds.AddComponent<SoundController>();
-		SoundConfiguration configuration = sounds.AddComponent<SoundConfiguration>();
-		configuration.name = "Sound";
-		configuration.soundNames = new string[] { "comer", "dormir" };
-		configuration.soundsComponents = new AudioSource[] { sounds.AddComponent<AudioSource>() };
+		room.sounds = sounds.AddComponent<SoundConfiguration>();
+		room.sounds.name = "Sound";
+		room.sounds.soundNames = new string[] { "comer", "dormir" };
+		room.sounds.soundsComponents = new AudioSource[] { sounds.AddComponent<AudioSource>() };
 
 		room.carrots = new GameObject[3];
 		for (int i = 0; i < room.carrots.Length; i++)

@@ -39,7 +39,7 @@ public class ChestScript : GenericButton {
         if (chestTimesCreated == 5) {
             chestTimesCreated = 0;
         }
-        PlayerPrefs.SetInt ("ChestTimesCreated", chestTimesCreated ++);
+        PlayerPrefs.SetInt ("ChestTimesCreated", ++ chestTimesCreated);
         string[] date = PlayerPrefs.GetString ("ChestLastDate", string.Empty).Split (new char[] { '-' });
         if (!date[0].Equals(string.Empty)) {
             PlayerPrefs.SetString ("ChestLastDate", date[0] + "-1");
@@ -77,6 +77,7 @@ public class ChestScript : GenericButton {
                 if (date.Length > 0 && date [1].Equals ("0")) {
                     gameObject.SetActive (true);
                     PlayerPrefs.SetString ("ChestLastDate", today + "-0");
+                    return;
                 }
             }
             int[] actualTimes = new int[3];

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,9 @@ public abstract class EngineTest
 		Engine.Reset();
 		Console.SetOut(output);
 	}
+
+	/// <summary>How many times the stand-in wrote that line.</summary>
+	protected int Said(string line) => output.ToString().Split('\n').Count(written => written.Trim() == line);
 
 	protected static void Frames(int count)
 	{
