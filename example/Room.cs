@@ -28,12 +28,9 @@ public class Room
 		camera.AddComponent<Camera>();
 		camera.AddComponent<TouchController>();
 
-		room.player = new GameObject("Player") { tag = "Player" };
-		room.animator = room.player.AddComponent<Animator>();
+		Model(out room.animator);
+		room.player = room.animator.gameObject;
 		room.player.AddComponent<MoveOnMouseClick>();
-		GameObject model = new GameObject("Model");
-		model.AddComponent<SkinnedMeshRenderer>();
-		model.AddComponent<PlayerSkin>().textures = new Texture[] { new Texture2D { name = "Boy" }, new Texture2D { name = "Girl" } };
 
 		room.hunger = Bar("Hunger", out room.hungerFill, out room.hungerIcon);
 		room.energy = Bar("Energy", out _, out _);
@@ -76,6 +73,17 @@ public class Room
 		chest.chestCover = room.chestCover;
 		chest.openchest = new AudioClip { name = "openchest" };
 		return room;
+	}
+
+	/// <summary>The Player, tagged and animated, and its model, which PlayerSkin textures.</summary>
+	public static SkinnedMeshRenderer Model(out Animator animator)
+	{
+		GameObject player = new GameObject("Player") { tag = "Player" };
+		animator = player.AddComponent<Animator>();
+		GameObject model = new GameObject("Model");
+		SkinnedMeshRenderer renderer = model.AddComponent<SkinnedMeshRenderer>();
+		model.AddComponent<PlayerSkin>().textures = new Texture[] { new Texture2D { name = "Boy" }, new Texture2D { name = "Girl" } };
+		return renderer;
 	}
 
 	static UtilityBar Bar(string name, out RectTransform fill, out Image icon)
