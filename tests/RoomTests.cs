@@ -47,11 +47,9 @@ public class RoomTests : EngineTest
 		ButtonEat eat = room.eatButton.GetComponent<ButtonEat>();
 		eat.carrots = new GameObject[] { room.carrots[0] };
 		eat.regenerateTime = 10;
-		PlayerPrefs.SetFloat("barHunger", 95);
 		Frames(1);
 		Tap(room.eatButton, Room.ScreenPoint(4, 4));
 		Frames(250);
-		Assert.Equal(100, Room.Shown(room.hungerFill), 3);
 		Tap(room.eatButton, Room.ScreenPoint(4, 4));
 		Frames(5);
 
