@@ -75,16 +75,14 @@ namespace UnityEngine
 			Send("Update");
 			foreach (Routine routine in routines.ToList()) {
 				GameObject owner = routine.owner.gameObject;
-				if (!owner.inScene || owner.dying)
-					routines.Remove(routine);
-				else if (frame >= routine.frame && clock + 1e-5 >= routine.at && !Step(routine))
+				if (!owner.inScene || owner.dying || frame >= routine.frame && clock + 1e-5 >= routine.at && !Step(routine))
 					routines.Remove(routine);
 			}
 			foreach (Camera camera in Found(typeof(Camera)))
 				if (camera.enabled)
 					SendTo(camera.gameObject, "OnPreCull", null);
 
-			foreach (Object obj in dying.ToList())
+			foreach (Object obj in dying)
 				Remove(obj);
 			dying.Clear();
 			if (levelToLoad != null) {
