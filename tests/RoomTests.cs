@@ -162,12 +162,14 @@ public class RoomTests : EngineTest
 	}
 
 	[Theory]
+	[InlineData(null, null, true)]
 	[InlineData(0, "0", true)]
 	[InlineData(0, "1", false)]
 	[InlineData(-1, "1", true)]
-	public void ChestShowsOncePerDay(int savedDay, string mark, bool shown)
+	public void ChestShowsOncePerDay(int? savedDay, string mark, bool shown)
 	{
-		PlayerPrefs.SetString("ChestLastDate", Today(savedDay) + "-" + mark);
+		if (savedDay != null)
+			PlayerPrefs.SetString("ChestLastDate", Today(savedDay.Value) + "-" + mark);
 		Room room = Room.Build();
 		Frames(1);
 
@@ -177,15 +179,20 @@ public class RoomTests : EngineTest
 	}
 
 	[Fact]
-	public void ChestCountGoesBackAfterFive()
+	public void ChestCountGoesOnFromDayToDayAndBackAfterFive()
 	{
-		PlayerPrefs.SetInt("ChestTimesCreated", 5);
-		Room room = Room.Build();
-		Frames(1);
-		Tap(room.chest, Room.ScreenPoint(0, 0));
-		Frames(350);
+		PlayerPrefs.SetInt("ChestTimesCreated", 4);
+		foreach (int coins in new[] { 50, 60 }) {
+			PlayerPrefs.SetString("ChestLastDate", Today(-1) + "-1");
+			Room room = Room.Build();
+			Frames(1);
+			Tap(room.chest, Room.ScreenPoint(0, 0));
+			Frames(350);
+			Assert.Equal(coins, PlayerPrefs.GetInt("Coins", 0));
+			Application.LoadLevel("Juego");
+			Frames(1);
+		}
 
 		Assert.Equal(1, PlayerPrefs.GetInt("ChestTimesCreated", 0));
-		Assert.Equal(10, PlayerPrefs.GetInt("Coins", 0));
 	}
 }
