@@ -13,6 +13,8 @@ public class BoatGameController : MonoBehaviour {
     }
 
     public void finish() {
+        if (panel.activeSelf) return;
+        FindObjectOfType<BoatObjectGenerator> ().disabled ();
         score.updateToTotal ();
         timeController.gameFinish ();
         panel.SetActive (true);

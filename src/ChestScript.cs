@@ -66,7 +66,7 @@ public class ChestScript : GenericButton {
     }
 
     void enableIfDayChange() {
-        string today = System.DateTime.Now.ToString ("dd/MM/yy");
+        string today = System.DateTime.Now.ToString ("dd/MM/yy", System.Globalization.CultureInfo.InvariantCulture);
         string[] date = PlayerPrefs.GetString ("ChestLastDate", string.Empty).Split (new char[] { '-' });
         if (date[0].Equals(string.Empty)) {
             gameObject.SetActive(true);

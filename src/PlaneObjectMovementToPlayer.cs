@@ -8,11 +8,11 @@ public class PlaneObjectMovementToPlayer : MonoBehaviour {
 	private const float moveSpeed = -6f;
 	private const float destroyPosition = -4f;
 	/// <summary>
-	/// Static, so finish clears every moving item at once; each new instance's Start resets it.
+	/// Static, so finish clears every moving item at once; each new instance's Awake resets it.
 	/// </summary>
 	private static bool destroy;
 
-	void Start () {
+	void Awake () {
 		destroy = false;
 	}
 

@@ -1,7 +1,7 @@
 /*
  * Turns a horizontal swipe into a one-lane step between the x values in fixedPositions.
- * FixedUpdate records where the press began and waits until the pointer moves more than
- * moveActionDistance to either side. It then starts a coroutine that slides the player
+ * Update records where the press began and, until it is released, waits until the pointer moves
+ * more than moveActionDistance to either side. It then starts a coroutine that slides the player
  * movingVelocity units every 0.01 seconds until it reaches or passes the next lane, and snaps it
  * onto that lane. isMoving blocks a new swipe until the coroutine ends.
  */
@@ -22,7 +22,7 @@ public class PlanePlayerMovement : MonoBehaviour {
 		isMoving = false;
 	}
 
-	void FixedUpdate () {
+	void Update () {
 		if (!firstTouch) {
 			if (Input.GetMouseButtonDown (0)) {
 				firstTouch = true;
@@ -32,6 +32,8 @@ public class PlanePlayerMovement : MonoBehaviour {
 			isMoving = true;
 			firstTouch = false;
 			move(Input.mousePosition);
+		} else if (!Input.GetMouseButton (0)) {
+			firstTouch = false;
 		}
 	}
 

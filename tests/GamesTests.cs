@@ -90,6 +90,9 @@ public class GamesTests : EngineTest
 		Assert.True(panel.activeSelf);
 		Assert.Equal(("1", "1"), (finalText.text, finalText1.text));
 		Assert.Equal(1, PlayerPrefs.GetInt("Coins", 0));
+		GameObject bomb = Object.FindObjectOfType<BoatObjectGenerator>().bomb;
+		Tap(Object.Instantiate(bomb, new Vector3(), bomb.transform.rotation), new Vector3());
+		Assert.Equal(1, PlayerPrefs.GetInt("Coins", 0));
 		string timeLeft = timer.text;
 
 		Frames(300);
@@ -109,6 +112,9 @@ public class GamesTests : EngineTest
 
 		Assert.True(panel.activeSelf);
 		Assert.Equal("0", finalText.text);
+		Frames(300);
+		Assert.Null(Object.FindObjectOfType<BoatGameCarrot>());
+		Assert.Null(Object.FindObjectOfType<BoatGameBomb>());
 	}
 
 	PlanePlayerMovement PlaneGame(float gameTime, out GameObject plane)
@@ -146,16 +152,12 @@ public class GamesTests : EngineTest
 		Frames(10);
 	}
 
-	/// <summary>
-	/// Frames pass until an item with that tag is on its way and every item has started (moved
-	/// off the start line), since an item's Start turns its static destroy flag back off.
-	/// </summary>
+	/// <summary>Frames pass until an item with that tag is on its way.</summary>
 	static Collider Met(string tag)
 	{
 		for (int frame = 0; frame < 1000; frame++) {
-			Collider[] items = Object.FindObjectsOfType<Collider>();
-			Collider met = items.FirstOrDefault(item => item.tag == tag);
-			if (met != null && items.All(item => item.transform.position.z < 30))
+			Collider met = Object.FindObjectsOfType<Collider>().FirstOrDefault(item => item.tag == tag);
+			if (met != null)
 				return met;
 			Frames(1);
 		}
@@ -205,6 +207,11 @@ public class GamesTests : EngineTest
 		Swipe(430);
 		Assert.Equal(2, movement.transform.position.x);
 		Swipe(300);
+		Assert.Equal(0, movement.transform.position.x);
+		Tap(null, new Vector3(400, 300, 0));
+		Frames(5);
+		Tap(null, new Vector3(300, 300, 0));
+		Frames(10);
 
 		Assert.Equal(0, movement.transform.position.x);
 	}

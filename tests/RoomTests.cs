@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -138,7 +139,7 @@ public class RoomTests : EngineTest
 		Assert.Equal(1, room.levelFill.anchorMax.x, 5);
 	}
 
-	static string Today(int days) => DateTime.Now.AddDays(days).ToString("dd/MM/yy");
+	static string Today(int days) => DateTime.Now.AddDays(days).ToString("dd/MM/yy", CultureInfo.InvariantCulture);
 
 	[Fact]
 	public void DailyChestOpensAndPaysOut()
@@ -161,6 +162,7 @@ public class RoomTests : EngineTest
 		Assert.Equal("20", room.coinsText.text);
 	}
 
+	/// <summary>On a device whose date separator is a dot, the mark is still saved as dd/MM/yy.</summary>
 	[Theory]
 	[InlineData(null, null, true)]
 	[InlineData(0, "0", true)]
@@ -168,6 +170,7 @@ public class RoomTests : EngineTest
 	[InlineData(-1, "1", true)]
 	public void ChestShowsOncePerDay(int? savedDay, string mark, bool shown)
 	{
+		CultureInfo.CurrentCulture = new CultureInfo("") { DateTimeFormat = { DateSeparator = "." } };
 		if (savedDay != null)
 			PlayerPrefs.SetString("ChestLastDate", Today(savedDay.Value) + "-" + mark);
 		Room room = Room.Build();
