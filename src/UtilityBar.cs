@@ -16,8 +16,8 @@ public class UtilityBar : MonoBehaviour {
 
 	private const float FULL_BAR = 0;
 	private const float EMPTY_BAR = 0.81f;
-	private readonly Color32 EMPTY_COLOR = new Color32 ((byte)160, (byte)54, (byte)54, (byte)255);
-	private readonly Color32 NOT_EMPTY_COLOR = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
+	private readonly Color32 EMPTY_COLOR = new Color32 (160, 54, 54, 255);
+	private readonly Color32 NOT_EMPTY_COLOR = new Color32(255, 255, 255, 255);
 	private RectTransform recTransform;
 	private float percentage = 100;
 	private float timer;
@@ -89,8 +89,7 @@ public class UtilityBar : MonoBehaviour {
 	/// 50 gives 0.81 - 0.405 = 0.405, and 0 gives 0.81.
 	/// </summary>
 	private float getPercentageNumber() {
-		float x = EMPTY_BAR;
-		float porc = this.percentage * x / 100;
+		float porc = this.percentage * EMPTY_BAR / 100;
 		return EMPTY_BAR - porc;
 	}
 
