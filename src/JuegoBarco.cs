@@ -6,8 +6,6 @@ public class JuegoBarco : MonoBehaviour {
 
 	void OnMouseUp()
     {
-		UtilityBar[] utilities = (UtilityBar[])FindObjectsOfType (typeof(UtilityBar));
-
         Application.LoadLevel("JuegoBarco");
 
 	}

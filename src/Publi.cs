@@ -20,14 +20,11 @@ public class Publi : MonoBehaviour
 	{
 		Show = FindObjectOfType<ShowCoins> ();
 		coins = FindObjectOfType<CoinsScript> ();
-		string gameID = null;
-		
-		gameID = androidGameId;
 		
 		if (Advertisement.isSupported)
 		{
 			if(!Advertisement.isInitialized){
-				Advertisement.Initialize (gameID, testMode);
+				Advertisement.Initialize (androidGameId, testMode);
 			}
 			
 		}
