@@ -18,7 +18,6 @@ public class BoatGameLivesController : MonoBehaviour {
     public void disconunt() {
         if (counter == 0) {
             orderLives[counter].sprite = emptyLive;
-            FindObjectOfType<BoatObjectGenerator>().disabled();
             FindObjectOfType<BoatGameController>().finish ();
         } else {
             orderLives[counter].sprite = emptyLive;
